@@ -1,5 +1,5 @@
 /*
- * Rest of the event provider: Finalize, which Dispose calls, unadvises every sink helper and
+ * The event provider's Finalize, which Dispose calls, unadvises every sink helper and
  * releases the connection point; it does nothing when Init never ran.
  */
 using System;
