@@ -21,30 +21,10 @@ namespace VCamCOMLib
 
 		private void Init()
 		{
-			IConnectionPoint ppCP = null;
 			// FindConnectionPoint throws a COMException if the container has no connection point
 			// for this interface ID.
-			Guid gUID = new Guid(new byte[16]
-			{
-				242,
-				35,
-				254,
-				140,
-				99,
-				232,
-				116,
-				70,
-				138,
-				232,
-				11,
-				32,
-				81,
-				19,
-				0,
-				17
-			});
-			m_ConnectionPointContainer.FindConnectionPoint(ref gUID, out ppCP);
-			m_ConnectionPoint = (IConnectionPoint)ppCP;
+			Guid iid = typeof(_IVCamSDKEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
